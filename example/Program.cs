@@ -50,18 +50,20 @@ public class Game {
 			Frame ();
 			break;
 		case "speed":
-			Find ("Car").GetComponent<RCCCarControllerV2> ().speed = float.Parse (words[1], CultureInfo.InvariantCulture);
+			Find ("Car")?.GetComponent<RCCCarControllerV2> ().speed = float.Parse (words[1], CultureInfo.InvariantCulture);
 			break;
 		case "enter":
 			carInSpot = Find ("Car");
 			break;
 		case "leave":
+			if (Engine.objects.Contains (carInSpot))
+				Engine.SendMessage (Find ("ParkingSpot"), "OnTriggerExit", carInSpot.GetComponent<Collider> ());
 			carInSpot = null;
-			Engine.SendMessage (Find ("ParkingSpot"), "OnTriggerExit", Find ("Car").GetComponent<Collider> ());
 			Frame ();
 			break;
 		case "crash":
-			Engine.SendMessage (Find ("Car"), "OnCollisionEnter", new Collision { gameObject = Find ("Obstacle") });
+			if (Find ("Car") is GameObject car)
+				Engine.SendMessage (car, "OnCollisionEnter", new Collision { gameObject = Find ("Obstacle") });
 			Frame ();
 			break;
 		default:

@@ -146,12 +146,10 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void DrivingOutAboveSpeedThreeStopsParkingAndTheBarDrains () {
+	public void DrivingOutSlowlyStopsParkingAndTheBarDrains () {
 		OpenLevel (1);
 		Do ("speed 1", "enter", "wait 2", "speed 3", "leave", "wait 1");
-		Assert.Equal (0.62f, Bar, 0.001f);
-		Do ("speed 4", "leave", "wait 1");
-		Assert.Equal (0.40f, Bar, 0.001f);
+		Assert.Equal (0.18f, Bar, 0.001f);
 		Do ("wait 4");
 		Assert.Equal (0, Bar);
 		Assert.False (Active ("MissionPanel"));
@@ -234,7 +232,7 @@ public class GameTests {
 	[InlineData ("Main Menu")]
 	[InlineData ("Level Selection", "click Play")]
 	[InlineData ("Level 1", "click Play", "click Level01", "wait 1.2")]
-	public void QuitPanelsStopTimeNoResumesAndYesQuits (string scene, params string[] open) {
+	public void QuitPanelsStopTimeNoClosesThemAndYesQuits (string scene, params string[] open) {
 		Do ("wait 1.2");
 		Do (open);
 		Assert.Equal (scene, Scene);
@@ -243,8 +241,9 @@ public class GameTests {
 		Assert.Equal (0, Time.timeScale);
 		Do ("click No");
 		Assert.False (Active ("QuitPanel"));
-		Assert.Equal (1, Time.timeScale);
+		Assert.Equal (scene == "Level 1" ? 0 : 1, Time.timeScale);
 		Assert.Equal (scene == "Level 1", Game.Find ("PausePanel")?.activeSelf == true);
+		Do ("speed 1", "leave", "crash");
 		Assert.False (Engine.quit);
 		Do ("escape", "click Yes");
 		Assert.True (Engine.quit);

@@ -110,7 +110,7 @@ public class GameManager : MonoBehaviour {
 
 	}
 	void OnTriggerExit(Collider Car){
-		if (Car.tag == "Player" && PlayerCar.GetComponent<RCCCarControllerV2> ().speed > 3) {
+		if (Car.tag == "Player") {
 			_isParking = false;
 		}
 	}
@@ -235,7 +235,7 @@ public class GameManager : MonoBehaviour {
 		Application.Quit ();
 	}
 	public void No() {
-		Time.timeScale = 1;
+		Time.timeScale = 0;
 		QuitPanel.SetActive (false);
 		PausePanel.SetActive (true);
 	}
